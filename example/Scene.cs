@@ -35,12 +35,12 @@ public class Scene {
 
     static Scene Load<T>(int side, int lines, string switchPlayer) where T : MonoBehaviour, new() {
         var scene = new Scene {
-            board = new GameObject("Board").AddComponent<T>(),
-            gpg = new GameObject("GPG").AddComponent<GPG_Manager>(),
+            board = new GameObject().AddComponent<T>(),
+            gpg = new GameObject().AddComponent<GPG_Manager>(),
             switchPlayer = switchPlayer,
             TicTacToeButton = Enumerable.Range(0, side * side).Select(i => NewButton()).ToArray(),
             markedSpace = new int[side * side],
-            turnIcons = new[] { new GameObject("X turn"), new GameObject("O turn") },
+            turnIcons = new[] { new GameObject(), new GameObject() },
             winningLine = Enumerable.Range(0, lines).Select(i => Hidden()).ToArray()
         };
         foreach (FieldInfo field in typeof(Scene).GetFields()) {

@@ -10,11 +10,6 @@ namespace UnityEngine {
     public class GameObject {
         readonly List<Component> components = new List<Component>();
 
-        public GameObject(string name = "GameObject") {
-            this.name = name;
-        }
-
-        public string name { get; set; }
         public bool activeSelf { get; private set; } = true;
         public GameObject gameObject => this;
 
