@@ -117,6 +117,11 @@ public class GameControler4X4 : MonoBehaviour {
     void WinnerDisplay(int indexIn) {
         winningLine[indexIn].SetActive(true);
 
+        // No cell takes a click after a win; GameSetup enables them again on a rematch.
+        for (int i = 0; i < TicTacToeButton.Length; i++) {
+            TicTacToeButton[i].interactable = false;
+        }
+
         StartCoroutine(WinnDelay());
     }
 

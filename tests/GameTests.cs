@@ -33,8 +33,8 @@ public class GameTests {
     }
 
     [Fact]
-    public void ThreeByThree_XCompletingARowWins() {
-        Scene scene = Play("3", "x 0 3 1 4 2");
+    public void ThreeByThree_XCompletingARowWins_AndTheCellsTakeNoMoreClicks() {
+        Scene scene = Play("3", "x 0 3 1 4 2 5");
 
         Assert.Equal("XXXOO....", Grid(scene));
         Assert.Equal(new[] { 0 }, LitLines(scene));
@@ -68,11 +68,13 @@ public class GameTests {
     }
 
     [Fact]
-    public void FourByFour_AColumnOfFourWins() {
+    public void FourByFour_AColumnOfFourWins_AndTheCellsTakeNoMoreClicks() {
         Scene scene = Play("4", "x 1 0 5 2 9 3 13");
-
         Assert.Equal(new[] { 5 }, LitLines(scene));
         AssertWinner(scene, "Player X Wins!", "1", "0");
+
+        scene.Click("4");
+        Assert.Null(scene.TicTacToeButton[4].image.sprite);
     }
 
     [Fact]
