@@ -91,22 +91,22 @@ public class GameControler : MonoBehaviour {
     /// winningLine.
     /// </summary>
     bool WinnerCheck() {
-        int square1 = markedSpace[0] + markedSpace[1] + markedSpace[2];
-        int square2 = markedSpace[3] + markedSpace[4] + markedSpace[5];
-        int square3 = markedSpace[6] + markedSpace[7] + markedSpace[8];
-        int square4 = markedSpace[0] + markedSpace[3] + markedSpace[6];
-        int square5 = markedSpace[1] + markedSpace[4] + markedSpace[7];
-        int square6 = markedSpace[2] + markedSpace[5] + markedSpace[8];
-        int square7 = markedSpace[0] + markedSpace[4] + markedSpace[8];
-        int square8 = markedSpace[2] + markedSpace[4] + markedSpace[6];
+        int line1 = markedSpace[0] + markedSpace[1] + markedSpace[2];
+        int line2 = markedSpace[3] + markedSpace[4] + markedSpace[5];
+        int line3 = markedSpace[6] + markedSpace[7] + markedSpace[8];
+        int line4 = markedSpace[0] + markedSpace[3] + markedSpace[6];
+        int line5 = markedSpace[1] + markedSpace[4] + markedSpace[7];
+        int line6 = markedSpace[2] + markedSpace[5] + markedSpace[8];
+        int line7 = markedSpace[0] + markedSpace[4] + markedSpace[8];
+        int line8 = markedSpace[2] + markedSpace[4] + markedSpace[6];
 
-        var squares = new[] {
-            square1, square2, square3, square4, square5, square6, square7, square8
+        var lines = new[] {
+            line1, line2, line3, line4, line5, line6, line7, line8
         };
 
-        for (int i = 0; i < squares.Length; i++) {
+        for (int i = 0; i < lines.Length; i++) {
             // Compares with the current mover's mark: X is 3 × 1 = 3 and O is 3 × 2 = 6.
-            if (squares[i] == 3 * (ChangeTurn + 1)) {
+            if (lines[i] == 3 * (ChangeTurn + 1)) {
                 WinnerDisplay(i);
                 return true;
             }

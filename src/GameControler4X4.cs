@@ -88,24 +88,24 @@ public class GameControler4X4 : MonoBehaviour {
     /// winningLine.
     /// </summary>
     bool WinnerCheck() {
-        int square1 = markedSpace[0] + markedSpace[1] + markedSpace[2] + markedSpace[3];
-        int square2 = markedSpace[4] + markedSpace[5] + markedSpace[6] + markedSpace[7];
-        int square3 = markedSpace[8] + markedSpace[9] + markedSpace[10] + markedSpace[11];
-        int square4 = markedSpace[12] + markedSpace[13] + markedSpace[14] + markedSpace[15];
-        int square5 = markedSpace[0] + markedSpace[4] + markedSpace[8] + markedSpace[12];
-        int square6 = markedSpace[1] + markedSpace[5] + markedSpace[9] + markedSpace[13];
-        int square7 = markedSpace[2] + markedSpace[6] + markedSpace[10] + markedSpace[14];
-        int square8 = markedSpace[3] + markedSpace[7] + markedSpace[11] + markedSpace[15];
-        int square9 = markedSpace[0] + markedSpace[5] + markedSpace[10] + markedSpace[15];
-        int square10 = markedSpace[3] + markedSpace[6] + markedSpace[9] + markedSpace[12];
+        int line1 = markedSpace[0] + markedSpace[1] + markedSpace[2] + markedSpace[3];
+        int line2 = markedSpace[4] + markedSpace[5] + markedSpace[6] + markedSpace[7];
+        int line3 = markedSpace[8] + markedSpace[9] + markedSpace[10] + markedSpace[11];
+        int line4 = markedSpace[12] + markedSpace[13] + markedSpace[14] + markedSpace[15];
+        int line5 = markedSpace[0] + markedSpace[4] + markedSpace[8] + markedSpace[12];
+        int line6 = markedSpace[1] + markedSpace[5] + markedSpace[9] + markedSpace[13];
+        int line7 = markedSpace[2] + markedSpace[6] + markedSpace[10] + markedSpace[14];
+        int line8 = markedSpace[3] + markedSpace[7] + markedSpace[11] + markedSpace[15];
+        int line9 = markedSpace[0] + markedSpace[5] + markedSpace[10] + markedSpace[15];
+        int line10 = markedSpace[3] + markedSpace[6] + markedSpace[9] + markedSpace[12];
 
-        var squares = new[] {
-            square1, square2, square3, square4, square5, square6, square7, square8, square9, square10
+        var lines = new[] {
+            line1, line2, line3, line4, line5, line6, line7, line8, line9, line10
         };
 
-        for (int i = 0; i < squares.Length; i++) {
+        for (int i = 0; i < lines.Length; i++) {
             // Compares with the current mover's mark: X is 4 × 1 = 4 and O is 4 × 2 = 8.
-            if (squares[i] == 4 * (ChangeTurn + 1)) {
+            if (lines[i] == 4 * (ChangeTurn + 1)) {
                 WinnerDisplay(i);
                 return true;
             }
